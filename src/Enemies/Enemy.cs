@@ -59,7 +59,7 @@ public abstract class Enemy : AnimatedPausable
 			//Controlla se c'è qualcuno davanti
 			try
 			{
-				if (front)
+				if ((bool)front)
 				{
 					Enemy enemy = ((GameObject)front.collidingList[0]).GetComponent<Enemy>();
 					//Se è un nemico, prende la sua velocità perchè potrebbe cambiare noi

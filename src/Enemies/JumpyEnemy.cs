@@ -11,7 +11,7 @@ public class JumpyEnemy : Enemy {
 	protected override void Move ()
 	{
 		//Se è a terra
-		if (floor)
+		if ((bool)floor)
 		{
 			//Lui si sposta all'esterno e verso l'alto
 			rigidbody.velocity=direction * speedH + Vector3.up*4.43f;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Credtis : GUIBtn {
+public class Credits : GUIBtn {
 	//Se premuto il bottone, attiva il proprio sistema
 	public override void Action ()
 	{
