@@ -171,7 +171,6 @@ public static class Levels
 		main.AddComponent<Animator>();
 		CamCinematic cinematic = main.AddComponent<CamCinematic>();
 		cinematic.song = main.AddComponent<AudioSource>();
-		main.AddComponent<SoundPausable>();
 		cinematic.animDelay = 1;
 		cinematic.startDelay = 3;
 		cinematic.endDelay = 3;
@@ -233,6 +232,7 @@ public static class Levels
 		GameObject jackObject = Make("Jack", null, 0, 0.5f, -2);
 		jackObject.AddComponent<Animator>();
 		jackObject.AddComponent<AudioSource>();
+		jackObject.AddComponent<SoundPausable>();
 		LaughSoundControl laugh = jackObject.AddComponent<LaughSoundControl>();
 		laugh.volumeDropRate = 0.05f;
 		laugh.enabled = false;
