@@ -14,8 +14,9 @@ public static class Host
 		string line;
 		while (!Engine.ended && (line = Console.ReadLine()) != null)
 			Play(line);
-		if (!Engine.ended)
-			Engine.Quit();
+		//Come Unity, si esce alla fine di un frame
+		Application.Quit();
+		Frames(1);
 	}
 
 	public static void Start()
