@@ -176,6 +176,8 @@ public class SceneTests
 		Assert.Equal(": 2500", Game.Get<TextMesh>("Score").text);
 		Game.Click("BeaverHordeBtn");
 		Assert.Equal(3, Game.Count("Beaver(Clone)"));
+		Game.Play("wait 5");
+		Assert.Equal(0, Game.Count("Beaver(Clone)"));
 	}
 
 	[Fact]
