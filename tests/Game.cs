@@ -34,13 +34,21 @@ static class Game
 		Host.Play(FormattableString.Invariant($"click {s.x} {s.y}"));
 	}
 
-	//La partita dopo l'intro, con lo spawner che non spawna: i nemici li mette il test
-	public static EnemySpawner Scene(bool spawnerOn = false, int hiScore = 100000)
+	public const string Up = "swipe 400 100 400 300";
+
+	//La partita appena caricata da StartGame, prima dell'intro
+	public static EnemySpawner LoadScene(int hiScore = 100000)
 	{
 		Start();
 		PlayerPrefs.SetInt("Hi-Score", hiScore);
 		Click("StartGame");
-		EnemySpawner spawner = Get<EnemySpawner>("EnemySpawner");
+		return Get<EnemySpawner>("EnemySpawner");
+	}
+
+	//La partita dopo l'intro, con lo spawner che non spawna: i nemici li mette il test
+	public static EnemySpawner Scene(bool spawnerOn = false, int hiScore = 100000)
+	{
+		EnemySpawner spawner = LoadScene(hiScore);
 		spawner.spawnRate = 0.0001f;
 		spawner.getHarderSpawnAdd = 0;
 		Play(spawnerOn ? "wait 3.1" : "wait 1.1");

@@ -6,19 +6,10 @@ using Powers = PowerUpManager.PowerUps;
 //Le regole su cui stanno i lavori del livello "Scene"
 public class RuleTests
 {
-	const string Up = "swipe 400 100 400 300";
-
-	static EnemySpawner LoadScene()
-	{
-		Game.Start();
-		Game.Click("StartGame");
-		return Game.Get<EnemySpawner>("EnemySpawner");
-	}
-
 	[Fact]
 	public void SpawnerPicksOnlyByWeight()
 	{
-		EnemySpawner spawner = LoadScene();
+		EnemySpawner spawner = Game.LoadScene();
 		int[] weights = { 0, 3, 0, 1 };
 		for (int i = 0; i < 4; i++)
 			spawner.enemies[i].weight = weights[i];
@@ -31,7 +22,7 @@ public class RuleTests
 	[Fact]
 	public void SpawnerGetsHarderThenPausesAtTheEasierRate()
 	{
-		EnemySpawner spawner = LoadScene();
+		EnemySpawner spawner = Game.LoadScene();
 		spawner.spawnRate = 1;
 		spawner.getHarderRate = 1;
 		spawner.getHarderSpawnAdd = 1;
@@ -52,13 +43,13 @@ public class RuleTests
 		Game.Scene();
 		Game.Spawn(0, 1, 5);
 		Game.Spawn(0, 1, 8);
-		Game.Play(Up, "wait 1");
+		Game.Play(Game.Up, "wait 1");
 		Assert.Equal(": 15000", Game.Get<TextMesh>("Score").text);
 		Assert.Equal(": 100000", Game.Get<TextMesh>("HiScore").text);
 		PowerUpManager.instance.SetPower(Powers.doubleMulti);
 		Game.Spawn(0, 1, 5);
 		Game.Spawn(0, 1, 8);
-		Game.Play(Up, "wait 1");
+		Game.Play(Game.Up, "wait 1");
 		Assert.Equal(": 45000", Game.Get<TextMesh>("Score").text);
 	}
 
@@ -68,11 +59,11 @@ public class RuleTests
 		Game.Scene(spawnerOn: true);
 		PowerUpManager.instance.SetPower(Powers.rpc);
 		Enemy witch = Game.Spawn(3, 1, 8);
-		Game.Play(Up, "wait 0.6");
+		Game.Play(Game.Up, "wait 0.6");
 		Assert.False(witch.alive);
 		Game.Play("wait 2.5");
 		Enemy dividey = Game.Spawn(2, 1, 8);
-		Game.Play(Up, "wait 1");
+		Game.Play(Game.Up, "wait 1");
 		Assert.False(dividey.alive);
 		Assert.Single(Engine.Components().OfType<DivideyEnemy>());
 	}
@@ -97,10 +88,10 @@ public class RuleTests
 	{
 		Game.Scene();
 		PowerUpManager.instance.SetPower(Powers.frenzy);
-		Game.Play(Up, Up);
+		Game.Play(Game.Up, Game.Up);
 		Assert.Equal(2, Game.Count("FrenzyAxe(Clone)"));
 		PowerUpManager.instance.SetPower(Powers.rpc);
-		Game.Play("wait 0.5", Up);
+		Game.Play("wait 0.5", Game.Up);
 		Assert.Equal(1, Game.Count("RPC(Clone)"));
 		PowerUpManager.instance.SetPower(Powers.doubleShot);
 		Game.Play("wait 0.5", "swipe 400 100 500 300", "wait 0.2");

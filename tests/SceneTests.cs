@@ -7,13 +7,10 @@ using Powers = PowerUpManager.PowerUps;
 //Lavori G1–G13 e C1 dal livello "Scene" dell'esempio
 public class SceneTests
 {
-	const string Up = "swipe 400 100 400 300";
-
 	[Fact]
 	public void IntroStartsTheSongAndJackThenTheSpawner()
 	{
-		Game.Start();
-		Game.Click("StartGame");
+		Game.LoadScene();
 		Game.Play("wait 0.9");
 		Assert.False(Game.Get<AxeThrow>("Jack").enabled);
 		Game.Play("wait 0.2");
@@ -29,10 +26,8 @@ public class SceneTests
 	[Fact]
 	public void SpawnerLinksItsTracksAndSpawnsOnThem()
 	{
-		Game.Start();
-		Game.Click("StartGame");
+		Track[] tracks = Game.LoadScene().tracks;
 		Game.Play("wait 3.1");
-		Track[] tracks = Game.Get<EnemySpawner>("EnemySpawner").tracks;
 		Assert.True(tracks[0].prev == null && tracks[0].next == tracks[1] && tracks[2].prev == tracks[1] && tracks[2].next == null);
 		Game.Play("wait 2.2");
 		Enemy enemy = Engine.Components().OfType<Enemy>().Single();
@@ -69,11 +64,11 @@ public class SceneTests
 		Game.Scene();
 		Game.Play("swipe 400 100 400 150");
 		Assert.Equal(0, Game.Count("ChainsawBolas(Clone)"));
-		Game.Play(Up);
+		Game.Play(Game.Up);
 		Assert.True(Game.Get<Animator>("Jack").GetBool("Attack"));
-		Game.Play(Up);
+		Game.Play(Game.Up);
 		Assert.Equal(1, Game.Count("ChainsawBolas(Clone)"));
-		Game.Play("wait 0.5", Up);
+		Game.Play("wait 0.5", Game.Up);
 		Assert.Equal(2, Game.Count("ChainsawBolas(Clone)"));
 		Game.Play("wait 0.1");
 		Vector3 axe = Game.Find("ChainsawBolas(Clone)").transform.position;
@@ -85,7 +80,7 @@ public class SceneTests
 	{
 		Game.Scene(hiScore: 1000);
 		Enemy enemy = Game.Spawn(0, 1, 5);
-		Game.Play(Up, "wait 0.4");
+		Game.Play(Game.Up, "wait 0.4");
 		Assert.False(enemy.alive);
 		Assert.True(enemy.GetComponent<Animator>().GetBool("Dead"));
 		Assert.Equal(": 5000", Game.Get<TextMesh>("Score").text);
@@ -102,14 +97,14 @@ public class SceneTests
 	{
 		Game.Scene(spawnerOn: true);
 		Enemy witch = Game.Spawn(3, 1, 8);
-		Game.Play(Up, "wait 0.6");
+		Game.Play(Game.Up, "wait 0.6");
 		Assert.True(witch.alive && witch.GetComponent<Animator>().GetBool("Blocked"));
 		Assert.Equal(0, Game.Count("ChainsawBolas(Clone)"));
-		Game.Play(Up, "wait 0.6");
+		Game.Play(Game.Up, "wait 0.6");
 		Assert.False(witch.alive);
 		Game.Play("wait 2.5");
 		Game.Spawn(2, 1, 20);
-		Game.Play(Up, "wait 3.5");
+		Game.Play(Game.Up, "wait 3.5");
 		DivideyEnemy[] halves = Engine.Components().OfType<DivideyEnemy>().Where(d => d.alive).ToArray();
 		Assert.Equal(2, halves.Length);
 		Assert.Equal(new[] { -4f, 4f }, halves.Select(d => (float)System.Math.Round(d.transform.position.x)).OrderBy(x => x));
@@ -123,7 +118,7 @@ public class SceneTests
 	{
 		Game.Scene();
 		Enemy enemy = Game.Spawn(0, 1, 5, 100);
-		Game.Play(Up, "wait 0.4");
+		Game.Play(Game.Up, "wait 0.4");
 		GameObject button = Engine.objects.Single(o => o.GetComponent<GUIPowUpBtnDecay>() != null && o.activeInHierarchy);
 		Assert.Equal(Camera.main.WorldToScreenPoint(enemy.transform.position).x, Host.ScreenPoint(button).x, 2);
 		Game.Play("wait 3.3");
@@ -263,7 +258,7 @@ public class SceneTests
 	public void AxesAreDestroyedBeyondTheTracks()
 	{
 		Game.Scene();
-		Game.Play(Up, "wait 2.5");
+		Game.Play(Game.Up, "wait 2.5");
 		Assert.Equal(1, Game.Count("ChainsawBolas(Clone)"));
 		Game.Play("wait 0.5");
 		Assert.Equal(0, Game.Count("ChainsawBolas(Clone)"));
