@@ -59,8 +59,8 @@ namespace UnityEngine
 		{
 			get
 			{
-				foreach (Component c in Engine.Components())
-					if (c is Camera cam && cam.enabled) return cam;
+				foreach (GameObject o in Engine.objects)
+					if (o.activeInHierarchy && o.camera is Camera cam && cam.enabled) return cam;
 				return null;
 			}
 		}
