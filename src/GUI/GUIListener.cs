@@ -58,10 +58,10 @@ public class GUIListener : MonoBehaviour
 			float distance = clickStart.magnitude;
 
 			RaycastHit hit;
-			Vector2 changeTracks= new Vector2(Screen.width,Screen.height);
+			Vector2 screenTotalSize= new Vector2(Screen.width,Screen.height);
 			//Se è un click, e se con il raggio esca uno scontro con qualsiasi distanza
 			//e se abbiamo colpito un bottone allora lo premiamo
-			if (distance < changeTracks.magnitude / screenFraction && Physics.Raycast(camera.ScreenPointToRay(Input.mousePosition), out hit, Mathf.Infinity) && hit.collider.gameObject.GetComponent<GUIBtn>() != null)
+			if (distance < screenTotalSize.magnitude / screenFraction && Physics.Raycast(camera.ScreenPointToRay(Input.mousePosition), out hit, Mathf.Infinity) && hit.collider.gameObject.GetComponent<GUIBtn>() != null)
 			{
 				hit.collider.gameObject.GetComponent<GUIBtn>().Clicked();
 			}

@@ -35,8 +35,8 @@ public class BeaverHordeBtn : GUIBtn
 					t=t.next;
 				}
 				//Lo stesso per l'ultima traccia
-				Beaver caster = ((GameObject)Instantiate(beaver)).GetComponent<Beaver>();
-				caster.SetStart(t.end.position, (t.start.position-t.end.position).normalized);
+				Beaver lastBeaver = ((GameObject)Instantiate(beaver)).GetComponent<Beaver>();
+				lastBeaver.SetStart(t.end.position, (t.start.position-t.end.position).normalized);
 			}
 		}
 	}

@@ -13,13 +13,13 @@ public class AxeThrow : AnimatedPausable {
 	float				cooldownTime;
 
 	Vector2				clickStart;
-	List<Vector2>		clickPosS;
+	List<Vector2>		clickPositions;
 
 	protected override void Start()
 	{
 		base.Start();
 
-		clickPosS = new List<Vector2>();
+		clickPositions = new List<Vector2>();
 		cooldownTime = cooldownTimeCap;
 	}
 
@@ -43,11 +43,11 @@ public class AxeThrow : AnimatedPausable {
 				}
 
 				Vector2 finalChange = Input.touches[0].position - clickStart;
-				float chancgeMagn = finalChange.magnitude;
+				float changeMagn = finalChange.magnitude;
 
 				Vector2 screenTotalSize = new Vector2(Screen.width, Screen.height);
 
-				if(chancgeMagn < screenTotalSize.magnitude / 15)
+				if(changeMagn < screenTotalSize.magnitude / 15)
 				{
 					return;
 				}
@@ -84,11 +84,11 @@ public class AxeThrow : AnimatedPausable {
 					newAxe2.GetComponent<ChainsawBolas>().SetStartPoint(startPoint, startFingerPos, lineToFingerPos);
 				}
 
-				clickPosS.Clear();
+				clickPositions.Clear();
 			}
 			else if (Input.touches[0].phase == TouchPhase.Moved)
 			{
-				clickPosS.Add(Input.touches[0].position);
+				clickPositions.Add(Input.touches[0].position);
 			}
 		}
 	}
