@@ -47,7 +47,7 @@ public class AxeThrow : AnimatedPausable {
 
 				Vector2 screenTotalSize = new Vector2(Screen.width, Screen.height);
 
-				if(changeMagn < screenTotalSize.magnitude / 15)
+				if(changeMagn < screenTotalSize.magnitude / GUIListener.screenFraction)
 				{
 					return;
 				}

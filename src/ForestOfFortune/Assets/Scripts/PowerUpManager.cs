@@ -129,16 +129,10 @@ public class PowerUpManager : Pausable {
 		switch(power)
 		{
 		case PowerUps.doubleMulti:
-			remainingTime = 7;
-			break;
 		case PowerUps.frenzy:
-			remainingTime = 5;
-			break;
 		case PowerUps.rpc:
-			remainingTime = 10;
-			break;
 		case PowerUps.doubleShot:
-			remainingTime = 10;
+			remainingTime = powUpTimes[(int)power];
 			break;
 		case PowerUps.beaverHorde:
 			beaverHorde = true;

@@ -37,7 +37,7 @@ public class SoundOptions : MonoBehaviour {
 
 
 		//OnGUI part
-		volume = GUI.HorizontalSlider(new Rect(guiPos.x, Screen.height - guiPos.y, (float)volSliderSize.x, -(float)volSliderSize.y), volume, 0f, 1f);
+		volume = GUI.HorizontalSlider(new Rect(guiPos.x, Screen.height - guiPos.y, volSliderSize.x, -volSliderSize.y), volume, 0f, 1f);
 		if(!muter.IsMuted())
 		{
 			AudioListener.volume = volume;
